@@ -22,6 +22,8 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
         // home-region dropdown.
         string strKy = "辽宁、吉林、黑龙江、河北、山西、陕西、甘肃、青海、山东、安徽、江苏、浙江、河南、湖北、湖南、江西、台湾、福建、云南、海南、四川、贵州、广东、内蒙古、新疆、广西、西藏、宁夏、北京、上海、天津、重庆、香港、澳门";
 
+        if (!IsPostBack)
+        {
         string[] strs = strKy.Split('、');
         for (int i = 0; i < strs.Length; i++)
         {
@@ -32,6 +34,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
         // The site-wide home region is the default choice. In edit mode with weight-based
         // shipping, it is replaced further down by the region stored on the record.
         DropDownList1.SelectedValue = EvreTix.Components.SiteConfig.DeliverConfig.City;
+        }
 
         // A new delivery method starts as type 3, the flat fee, so only the flat-fee row (aas) is
         // shown. Keep this visibility in step with the selected value.
