@@ -48,7 +48,14 @@ CREATE TABLE ZL_Commodities (
 -- Orders (OrderList)
 
 
--- Auction bids (GoodsBidView)
+-- Auction bids (GoodsBidView): one row a bid of member UserID on product ProID
+CREATE TABLE ZL_ShopCompete (
+    ID int IDENTITY(1,1) PRIMARY KEY,
+    ProID int NOT NULL,
+    UserID int NOT NULL,
+    Price float NOT NULL DEFAULT 0,
+    AddTime datetime NOT NULL
+);
 
 
 -- Group buying, models and nodes (ProGroupManage)
