@@ -46,8 +46,7 @@ namespace EvreTix.BLL
         {
             if (GetAdminLogin() == null)
             {
-                FormsAuthentication.RedirectToLoginPage();
-                HttpContext.Current.Response.End();
+                HttpContext.Current.Response.Redirect(FormsAuthentication.LoginUrl + "?ReturnUrl=" + HttpUtility.UrlEncode(HttpContext.Current.Request.RawUrl));
             }
         }
 
