@@ -39,9 +39,9 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
 
         string _Tid = Request.QueryString["id"];
         //判断是否点击了数字跳转按钮
-        if (Request.Form["DropDownList1"] != null)
+        if (Request.Form[DropDownList1.UniqueID] != null)
         {
-            _CurrentPage = Convert.ToInt32(Request.Form["DropDownList1"]);
+            _CurrentPage = Convert.ToInt32(Request.Form[DropDownList1.UniqueID]);
         }
         else
         { _CurrentPage = Convert.ToInt32(Request.QueryString["CurrentPage"]); }
