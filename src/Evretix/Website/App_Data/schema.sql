@@ -46,6 +46,53 @@ CREATE TABLE ZL_Commodities (
 );
 
 -- Orders (OrderList)
+-- Orders: Ordertype 4 is paid in points; OrderStatus 1 confirmed, Paymentstatus 1 paid, StateLogistics 1 shipped,
+-- Settle 1 settled; AddUser is the name on the order, Delivery a ZL_Deliver id, Money_code a ZL_MoneyManage code.
+CREATE TABLE ZL_Orderinfo (
+    id int IDENTITY(1,1) PRIMARY KEY,
+    OrderNo nvarchar(50) NOT NULL,
+    Userid int NOT NULL DEFAULT 0,
+    AddUser nvarchar(50) NOT NULL DEFAULT '',
+    Ordertype int NOT NULL DEFAULT 0,
+    OrderStatus int NOT NULL DEFAULT 0,
+    Paymentstatus int NOT NULL DEFAULT 0,
+    StateLogistics int NOT NULL DEFAULT 0,
+    Ordersamount money NOT NULL DEFAULT 0,
+    Receivablesamount money NOT NULL DEFAULT 0,
+    Money_code nvarchar(10) NOT NULL DEFAULT '',
+    Delivery int NOT NULL DEFAULT 0,
+    Invoiceneeds int NOT NULL DEFAULT 0,
+    Settle int NOT NULL DEFAULT 0,
+    Aside int NOT NULL DEFAULT 0,
+    Shengfen nvarchar(50) NOT NULL DEFAULT '',
+    chengshi nvarchar(50) NOT NULL DEFAULT '',
+    AddTime datetime
+);
+-- Cart lines of an order: Pronum of product ProID
+CREATE TABLE ZL_CartPro (
+    id int IDENTITY(1,1) PRIMARY KEY,
+    Orderlistid int NOT NULL,
+    ProID int NOT NULL,
+    Pronum int NOT NULL DEFAULT 0
+);
+-- Currencies
+CREATE TABLE ZL_MoneyManage (
+    Flow int IDENTITY(1,1) PRIMARY KEY,
+    Money_code nvarchar(10) NOT NULL,
+    money_sign nvarchar(10) NOT NULL DEFAULT ''
+);
+-- Promotions bought with a cart line, enabled once its order is settled
+CREATE TABLE ZL_ArticlePromotion (
+    Id int IDENTITY(1,1) PRIMARY KEY,
+    CartProID int NOT NULL,
+    IsEnable bit NOT NULL DEFAULT 0
+);
+-- Work roles: admin AdminID handles the orders of the provinces in Regions (comma list)
+CREATE TABLE ZL_WorkRole (
+    ID int IDENTITY(1,1) PRIMARY KEY,
+    AdminID int NOT NULL,
+    Regions nvarchar(1000) NOT NULL DEFAULT ''
+);
 
 
 -- Auction bids (GoodsBidView): one row a bid of member UserID on product ProID

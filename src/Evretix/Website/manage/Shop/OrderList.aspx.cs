@@ -33,6 +33,7 @@ namespace Evretix.Website.manage.Shop
         {
             Egv.txtFunc = txtPageFunc;
             badmin.CheckMulitLogin();
+            madmin = badmin.GetAdminLogin();
 
             if (!badmin.ChkPermissions("OrderList"))
             {

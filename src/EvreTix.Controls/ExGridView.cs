@@ -1,0 +1,24 @@
+using System;
+using System.Web.UI.WebControls;
+
+namespace EvreTix.Controls
+{
+    /// <summary>
+    /// 分页栏带每页条数输入框的GridView
+    /// </summary>
+    public class ExGridView : GridView
+    {
+        /// <summary>
+        /// 每页条数改变时以输入的文字调用
+        /// </summary>
+        public Action<string> txtFunc { get; set; }
+
+        protected override void InitializePager(GridViewRow row, int columnSpan, PagedDataSource pagedDataSource)
+        {
+            base.InitializePager(row, columnSpan, pagedDataSource);
+            TextBox box = new TextBox { ID = "txtPageSize", Text = PageSize.ToString(), AutoPostBack = true, Columns = 3 };
+            box.TextChanged += (s, e) => txtFunc?.Invoke(box.Text);
+            row.Cells[0].Controls.Add(box);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace EvreTix.Model
+{
+    /// <summary>
+    /// 订单
+    /// </summary>
+    public class M_OrderList
+    {
+        public int id { get; set; }
+        public string OrderNo { get; set; } = "";
+        /// <summary>
+        /// 订单类型: 4积分订单
+        /// </summary>
+        public int Ordertype { get; set; }
+        public double Ordersamount { get; set; }
+        public double Receivablesamount { get; set; }
+        public int Paymentstatus { get; set; }
+        public int Settle { get; set; }
+        public int Aside { get; set; }
+        public int Delivery { get; set; }
+    }
+}
