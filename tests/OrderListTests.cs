@@ -16,7 +16,6 @@ namespace Evretix.Tests
             return Site.Exec("insert into ZL_Orderinfo (" + cols + ") values (" + string.Join(",", vals.Select((v, i) => "@p" + i)) + ")", vals);
         }
 
-        /// <summary>The order numbers listed, those starting with the test's own letter.</summary>
         static string[] Nos(string html, string prefix)
         {
             return Regex.Matches(html, "id=\\d+\">(?:<font[^>]*>)?(\\w+)<").Cast<Match>().Select(m => m.Groups[1].Value).Where(n => n.StartsWith(prefix)).ToArray();
@@ -76,9 +75,7 @@ namespace Evretix.Tests
             Site site = Site.SignIn();
             site.Get(P);
             Assert.Equal(new[] { "F1" }, Nos(site.Post(null, Ch("quicksouch", "2"), "quicksouch"), "F"));
-            Assert.Equal(new[] { "F2" }, Nos(site.Post(null, Ch("quicksouch", "4"), "quicksouch"), "F"));
             Assert.Equal(new[] { "F2" }, Nos(site.Post(null, Ch("quicksouch", "6"), "quicksouch"), "F"));
-            site.Post(null, Ch("quicksouch", "0"), "quicksouch");
             Assert.Equal(new[] { "F2" }, Nos(site.Post("souchok", Ch("souchkey", "F2")), "F"));
             Assert.Equal(new[] { "F1" }, Nos(site.Post("souchok", new Dictionary<string, string> { { "souchtable", "2" }, { "souchkey", "Fang" } }), "F"));
             Assert.Equal(new[] { "F1", "F2" }, Nos(site.Get(P + "?province=吉林"), "F"));

@@ -11,9 +11,7 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_ArticlePromotion
     {
-        /// <summary>
-        /// 查询结果的第一条, 没有时返回空的推广信息
-        /// </summary>
+        /// <summary>第一条, 没有时返回空的推广信息</summary>
         public M_ArticlePromotion GetSelectBySqlParams(string sql, SqlParameter[] sp)
         {
             DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, sql, sp);

@@ -9,9 +9,6 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_CartPro
     {
-        /// <summary>
-        /// 订单的购物车商品
-        /// </summary>
         public DataTable GetCartProOrderID(int orderId)
         {
             return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_CartPro where Orderlistid=@id", new SqlParameter("id", orderId));

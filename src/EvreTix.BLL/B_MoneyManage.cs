@@ -9,9 +9,6 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_MoneyManage
     {
-        /// <summary>
-        /// 该代码的货币(含money_sign)
-        /// </summary>
         public DataSet GetMoney(string code)
         {
             DataSet ds = new DataSet();

@@ -21,18 +21,14 @@ namespace EvreTix.BLL
             return Select("Ordertype in (" + types + ")");
         }
 
-        /// <summary>
-        /// 按状态筛选: 1等待确认, 2已经确认, 3等待汇款, 4已经汇款, 5配送中, 6已发货
-        /// </summary>
+        /// <summary>type: 1等待确认, 2已经确认, 3等待汇款, 4已经汇款, 5配送中, 6已发货</summary>
         public DataTable GetOrderListtype(int type, string types)
         {
             string[] states = { "OrderStatus<>1", "OrderStatus=1", "Paymentstatus<>1", "Paymentstatus=1", "StateLogistics<>1", "StateLogistics=1" };
             return Select(states[type - 1] + " and Ordertype in (" + types + ")");
         }
 
-        /// <summary>
-        /// 搜索: souchtype 2按用户名, 其余按订单号
-        /// </summary>
+        /// <summary>souchtype: 2用户名, 其余订单号</summary>
         public DataTable Getsouchinfo(int souchtype, string key, string types)
         {
             return Select((souchtype == 2 ? "AddUser" : "OrderNo") + " like @key and Ordertype in (" + types + ")", new SqlParameter("key", "%" + key + "%"));
@@ -48,9 +44,7 @@ namespace EvreTix.BLL
             return GetOrderListByid(id, null);
         }
 
-        /// <summary>
-        /// 按ID取订单, 不存在时返回空的订单信息
-        /// </summary>
+        /// <summary>不存在时返回空的订单信息</summary>
         public M_OrderList GetOrderListByid(int id, string types)
         {
             DataTable dt = Select("id=@id" + (types == null ? "" : " and Ordertype in (" + types + ")"), new SqlParameter("id", id));
@@ -76,9 +70,6 @@ namespace EvreTix.BLL
             return Select("OrderNo=@OrderNo and Ordertype in (" + types + ")", new SqlParameter("OrderNo", orderNo));
         }
 
-        /// <summary>
-        /// 按ID列表(如"1,2")取订单
-        /// </summary>
         public DataTable GetOrderbyOrderlist(string ids)
         {
             return Select("id in (" + ids + ")");
@@ -89,9 +80,7 @@ namespace EvreTix.BLL
             return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_Orderinfo where id in (" + ids + ")") > 0;
         }
 
-        /// <summary>
-        /// 以页面给出的赋值(如"OrderStatus=1")更新订单
-        /// </summary>
+        /// <summary>set如"OrderStatus=1"</summary>
         public bool UpOrderinfo(string set, int id)
         {
             return SqlHelper.ExecuteNonQuery(CommandType.Text, "update ZL_Orderinfo set " + set + " where id=@id", new SqlParameter("id", id)) > 0;

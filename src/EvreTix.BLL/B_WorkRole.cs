@@ -15,9 +15,7 @@ namespace EvreTix.BLL
             return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_WorkRole where AdminID=@AdminID", new SqlParameter("AdminID", adminId));
         }
 
-        /// <summary>
-        /// 只留下该管理员的角色所含省份(Shengfen)的订单
-        /// </summary>
+        /// <summary>只留下该管理员的角色所含省份的订单</summary>
         public DataTable RegionDataTable(DataTable orders, M_AdminInfo admin)
         {
             string regions = ",";

@@ -8,15 +8,13 @@ namespace EvreTix.Controls
     /// </summary>
     public class ExGridView : GridView
     {
-        /// <summary>
-        /// 每页条数改变时以输入的文字调用
-        /// </summary>
+        /// <summary>每页条数框改变时调用</summary>
         public Action<string> txtFunc { get; set; }
 
         protected override void InitializePager(GridViewRow row, int columnSpan, PagedDataSource pagedDataSource)
         {
             base.InitializePager(row, columnSpan, pagedDataSource);
-            TextBox box = new TextBox { ID = "txtPageSize", Text = PageSize.ToString(), AutoPostBack = true, Columns = 3 };
+            TextBox box = new TextBox { ID = "txtPageSize", Text = PageSize.ToString(), AutoPostBack = true };
             box.TextChanged += (s, e) => txtFunc?.Invoke(box.Text);
             row.Cells[0].Controls.Add(box);
         }

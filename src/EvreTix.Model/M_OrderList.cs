@@ -7,9 +7,6 @@ namespace EvreTix.Model
     {
         public int id { get; set; }
         public string OrderNo { get; set; } = "";
-        /// <summary>
-        /// 订单类型: 4积分订单
-        /// </summary>
         public int Ordertype { get; set; }
         public double Ordersamount { get; set; }
         public double Receivablesamount { get; set; }

@@ -46,8 +46,7 @@ CREATE TABLE ZL_Commodities (
 );
 
 -- Orders (OrderList)
--- Orders: Ordertype 4 is paid in points; OrderStatus 1 confirmed, Paymentstatus 1 paid, StateLogistics 1 shipped,
--- Settle 1 settled; AddUser is the name on the order, Delivery a ZL_Deliver id, Money_code a ZL_MoneyManage code.
+-- Ordertype 4: paid in points. OrderStatus/Paymentstatus/StateLogistics 1: confirmed/paid/shipped. AddUser: name on the order.
 CREATE TABLE ZL_Orderinfo (
     id int IDENTITY(1,1) PRIMARY KEY,
     OrderNo nvarchar(50) NOT NULL,
@@ -81,13 +80,13 @@ CREATE TABLE ZL_MoneyManage (
     Money_code nvarchar(10) NOT NULL,
     money_sign nvarchar(10) NOT NULL DEFAULT ''
 );
--- Promotions bought with a cart line, enabled once its order is settled
+-- Promotions of cart lines
 CREATE TABLE ZL_ArticlePromotion (
     Id int IDENTITY(1,1) PRIMARY KEY,
     CartProID int NOT NULL,
     IsEnable bit NOT NULL DEFAULT 0
 );
--- Work roles: admin AdminID handles the orders of the provinces in Regions (comma list)
+-- Work roles: AdminID sees the orders of the provinces in Regions (comma list)
 CREATE TABLE ZL_WorkRole (
     ID int IDENTITY(1,1) PRIMARY KEY,
     AdminID int NOT NULL,

@@ -17,7 +17,7 @@
     </asp:DropDownList>
     <asp:TextBox ID="souchkey" runat="server" />
     <asp:Button ID="souchok" runat="server" Text="搜索" OnClick="souchok_Click" />
-    <ZL:ExGridView ID="Egv" runat="server" DataKeyNames="id" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" EmptyDataText="没有订单"
+    <ZL:ExGridView ID="Egv" runat="server" DataKeyNames="id" AutoGenerateColumns="false" AllowPaging="true" EmptyDataText="没有订单"
         OnPageIndexChanging="Egv_PageIndexChanging" OnRowDataBound="Egv_RowDataBound">
         <Columns>
             <asp:TemplateField><ItemTemplate><%# Getclickbotton(Eval("id").ToString()) %></ItemTemplate></asp:TemplateField>
