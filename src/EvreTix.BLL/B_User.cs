@@ -1,5 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
+using System.Web;
 using EvreTix.Common;
 using EvreTix.Model;
 using EvreTix.SQLDAL;
@@ -24,6 +25,15 @@ namespace EvreTix.BLL
                 info.UserName = dt.Rows[0]["UserName"].ToString();
             }
             return info;
+        }
+
+        /// <summary>
+        /// 当前登录名对应的会员, 不存在时返回空的会员信息
+        /// </summary>
+        public M_UserInfo GetLogin()
+        {
+            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select UserID from ZL_User where UserName=@UserName", new SqlParameter("UserName", HttpContext.Current.User.Identity.Name));
+            return GetUserByUserID(dt.Rows.Count > 0 ? DataConverter.CLng(dt.Rows[0]["UserID"]) : 0);
         }
     }
 }

@@ -42,7 +42,24 @@ CREATE TABLE ZL_User (
 CREATE TABLE ZL_Commodities (
     ID int IDENTITY(1,1) PRIMARY KEY,
     Stock int NOT NULL DEFAULT 0,
-    JisuanFs int NOT NULL DEFAULT 0
+    JisuanFs int NOT NULL DEFAULT 0,
+    Proname nvarchar(255) NOT NULL DEFAULT '',
+    NodeID int NOT NULL DEFAULT 0, ModelID int NOT NULL DEFAULT 0, FirstNodeID int NOT NULL DEFAULT 0, ComModelID int NOT NULL DEFAULT 0,
+    Class int NOT NULL DEFAULT 0, Categoryid int NOT NULL DEFAULT 0, ProClass int NOT NULL DEFAULT 1, Properties int NOT NULL DEFAULT 0,
+    ServerPeriod int NOT NULL DEFAULT 0, ServerType int NOT NULL DEFAULT 0, StockDown int NOT NULL DEFAULT 0, DownQuota int NOT NULL DEFAULT 0,
+    Wholesales int NOT NULL DEFAULT 0, Wholesaleone int NOT NULL DEFAULT 0, Rateset int NOT NULL DEFAULT 0, Integral int NOT NULL DEFAULT 0,
+    Propeid int NOT NULL DEFAULT 0, Recommend int NOT NULL DEFAULT 0, DownCar int NOT NULL DEFAULT 0, Dengji int NOT NULL DEFAULT 0,
+    Weight float NOT NULL DEFAULT 0, Rate float NOT NULL DEFAULT 0, ShiPrice money NOT NULL DEFAULT 0, LinPrice money NOT NULL DEFAULT 0, Point int NOT NULL DEFAULT 0,
+    ProCode nvarchar(50) NOT NULL DEFAULT '', BarCode nvarchar(50) NOT NULL DEFAULT '', ItemID nvarchar(50) NOT NULL DEFAULT '',
+    Kayword nvarchar(255) NOT NULL DEFAULT '', ProUnit nvarchar(20) NOT NULL DEFAULT '', Preset nvarchar(255) NOT NULL DEFAULT '',
+    Producer nvarchar(255) NOT NULL DEFAULT '', Brand nvarchar(255) NOT NULL DEFAULT '', ModeTemplate nvarchar(255) NOT NULL DEFAULT '',
+    Clearimg nvarchar(255) NOT NULL DEFAULT '', Thumbnails nvarchar(255) NOT NULL DEFAULT '',
+    Wholesalesinfo ntext NOT NULL DEFAULT '', Proinfo ntext NOT NULL DEFAULT '', Procontent ntext NOT NULL DEFAULT '',
+    -- Flags 1/0: on sale, hot, best, new, audited, allowed
+    Sales int NOT NULL DEFAULT 0, Ishot int NOT NULL DEFAULT 0, Isbest int NOT NULL DEFAULT 0, Isnew int NOT NULL DEFAULT 0, Istrue int NOT NULL DEFAULT 0, Allowed int NOT NULL DEFAULT 0,
+    AllClickNum int NOT NULL DEFAULT 0, AddTime datetime NULL, UpdateTime datetime NULL,
+    -- Published as a standard product (1) and its ZL_UserProduct ID
+    isStand int NOT NULL DEFAULT 0, UserShopID int NOT NULL DEFAULT 0
 );
 
 -- Orders (OrderList)
@@ -59,4 +76,27 @@ CREATE TABLE ZL_ShopCompete (
 
 
 -- Group buying, models and nodes (ProGroupManage)
-
+-- Group-buy price tiers: product ShopID costs Price once more than Number members joined
+CREATE TABLE ZL_GroupBuy (ID int IDENTITY(1,1) PRIMARY KEY, ShopID int NOT NULL, Number int NOT NULL, Price money NOT NULL);
+-- Group-buy members: Deposit 1 when paid
+CREATE TABLE ZL_GroupBuyList (ID int IDENTITY(1,1) PRIMARY KEY, ProID int NOT NULL, UserID int NOT NULL, Deposit int NOT NULL DEFAULT 0);
+-- Nodes: ContentModel is a comma list of ZL_Model IDs
+CREATE TABLE ZL_Node (NodeID int IDENTITY(1,1) PRIMARY KEY, NodeName nvarchar(255) NOT NULL, ContentModel nvarchar(255) NOT NULL DEFAULT '');
+CREATE TABLE ZL_Model (ModelID int IDENTITY(1,1) PRIMARY KEY, ItemName nvarchar(50) NOT NULL, TableName nvarchar(50) NOT NULL);
+CREATE TABLE ZL_ModelField (FieldID int IDENTITY(1,1) PRIMARY KEY, ModelID int NOT NULL, FieldName nvarchar(50) NOT NULL, FieldType nvarchar(50) NOT NULL, Content ntext NOT NULL DEFAULT '');
+-- Sensitive words, replaced by asterisks
+CREATE TABLE ZL_Sensitivity (ID int IDENTITY(1,1) PRIMARY KEY, keyname nvarchar(255) NOT NULL);
+-- Bound products: product Sid comes with Snum of BindSid; UserID -1 for shop products
+CREATE TABLE ZL_BindFlolar (ID int IDENTITY(1,1) PRIMARY KEY, Sid int NOT NULL, BindSid int NOT NULL, AddTime datetime NOT NULL, UserID int NOT NULL, Snum int NOT NULL);
+-- Shop products published as standard products (B_UserProduct_T.Add), and their common data (ItemID = ZL_UserProduct.ID)
+CREATE TABLE ZL_UserProduct (ID int IDENTITY(1,1) PRIMARY KEY,
+    UserID int, Class int, Nodeid int, ModelID int, Categoryid int, ProCode nvarchar(50), BarCode nvarchar(50), Proname nvarchar(255), Kayword nvarchar(255),
+    ProUnit nvarchar(20), Weight float, ServerPeriod int, ServerType int, ProClass int, Properties int, ItemID nvarchar(50), Sales int,
+    Wholesalesinfo ntext, Proinfo ntext, Procontent ntext, Clearimg nvarchar(255), Thumbnails nvarchar(255), Producer nvarchar(255), Brand nvarchar(255),
+    Wholesales int, Wholesaleone int, Quota int, DownQuota int, Stock int, StockDown int, JisuanFs int, Rate money, Rateset int, Dengji int,
+    ShiPrice money, LinPrice money, ColonelTime datetime, Preset nvarchar(255), Integral int, Propeid int, Recommend int, Priority int, AllClickNum int,
+    UpdateTime datetime, ModeTemplate nvarchar(255), AddUser nvarchar(50), DownCar int, AddTime datetime, TableName nvarchar(50), Istrue int, Isgood int,
+    MakeHtml int, UserClass int, ComModelID int, IsHot int, IsNew int, IsBest int, Allowed int, Isreach int, Ismarked int, Isprefer int,
+    DeliverMoney nvarchar(50), Sold int);
+CREATE TABLE ZL_CommonModel (GeneralID int IDENTITY(1,1) PRIMARY KEY, ItemID int NOT NULL, NodeID int, ModelID int, TableName nvarchar(50), Title nvarchar(255),
+    Status int, Inputer nvarchar(50), EliteLevel int, InfoID nvarchar(255), SpecialID nvarchar(255), Template nvarchar(255), FirstNodeID int);

@@ -93,9 +93,9 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                 cc.DataSource = table.DefaultView;
             }
             int pageIndex;
-            if (Request.Form["DropDownList1"] != null)
+            if (Request.Form[DropDownList1.UniqueID] != null)
             {
-                pageIndex = Convert.ToInt32(Request.Form["DropDownList1"]);
+                pageIndex = Convert.ToInt32(Request.Form[DropDownList1.UniqueID]);
             }
             else
             {
@@ -107,9 +107,9 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             {
                 cc.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
             }
-            if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
+            if (Request.Form[txtPage.UniqueID] != null && Request.Form[txtPage.UniqueID] != "")
             {
-                cc.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+                cc.PageSize = Convert.ToInt32(Request.Form[txtPage.UniqueID]);
             }
             cc.AllowPaging = true;
             cc.CurrentPageIndex = Page - 1;
@@ -141,13 +141,13 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             }
 
             string startParam = HttpUtility.UrlEncode(Request.QueryString["start"]);
+            txtPage.Text = cc.PageSize.ToString();
             Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + 0 + ">首页</a>";
             Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + currentpage + ">上一页</a>";
             Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + downpage + ">下一页</a>";
             Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + endpageindex + ">尾页</a>";
             Nowpage.Text = Page.ToString();
             PageSize.Text = PageCount.ToString();
-            txtPage.Text = cc.PageSize.ToString();
 
             DropDownList1.Items.Clear();
             for (int i = 1; i <= PageCount; i++)

@@ -1,0 +1,28 @@
+using System.Data;
+using System.Data.SqlClient;
+using EvreTix.Model;
+using EvreTix.SQLDAL;
+
+namespace EvreTix.BLL
+{
+    /// <summary>
+    /// 捆绑商品
+    /// </summary>
+    public class B_BindFlolar
+    {
+        public DataTable Select(int sid, int userId)
+        {
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_BindFlolar where Sid=@Sid and UserID=@UserID", new SqlParameter("Sid", (object)sid), new SqlParameter("UserID", (object)userId));
+        }
+
+        public bool GetInsert(M_BindFlolar model)
+        {
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into ZL_BindFlolar (Sid,BindSid,AddTime,UserID,Snum) values (@Sid,@BindSid,@AddTime,@UserID,@Snum)", new SqlParameter("Sid", (object)model.Sid), new SqlParameter("BindSid", (object)model.BindSid), new SqlParameter("AddTime", model.AddTime), new SqlParameter("UserID", (object)model.UserID), new SqlParameter("Snum", (object)model.Snum)) > 0;
+        }
+
+        public bool DeleteBySid(int sid)
+        {
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_BindFlolar where Sid=@Sid", new SqlParameter("Sid", (object)sid)) > 0;
+        }
+    }
+}

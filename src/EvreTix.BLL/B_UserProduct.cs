@@ -1,0 +1,53 @@
+using System.Data;
+using System.Data.SqlClient;
+using EvreTix.Common;
+using EvreTix.Model;
+using EvreTix.SQLDAL;
+
+namespace EvreTix.BLL
+{
+    /// <summary>
+    /// 标准商品
+    /// </summary>
+    public class B_UserProduct
+    {
+        private static M_UserProduct Get(string where, params SqlParameter[] ps)
+        {
+            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_UserProduct where " + where, ps);
+            if (dt.Rows.Count == 0)
+            {
+                return null;
+            }
+            M_UserProduct info = new M_UserProduct();
+            info.ID = DataConverter.CLng(dt.Rows[0]["ID"]);
+            info.Nodeid = DataConverter.CLng(dt.Rows[0]["Nodeid"]);
+            info.ModelID = DataConverter.CLng(dt.Rows[0]["ModelID"]);
+            return info;
+        }
+
+        /// <summary>
+        /// 按节点、模型与ID取标准商品, 不存在时返回null
+        /// </summary>
+        public M_UserProduct select(int nodeId, int modelId, int id)
+        {
+            return Get("Nodeid=@Nodeid and ModelID=@ModelID and ID=@ID", new SqlParameter("Nodeid", (object)nodeId), new SqlParameter("ModelID", (object)modelId), new SqlParameter("ID", (object)id));
+        }
+
+        /// <summary>
+        /// 按ID取标准商品, 不存在时返回null
+        /// </summary>
+        public M_UserProduct GetproductByid(int id)
+        {
+            return Get("ID=@ID", new SqlParameter("ID", (object)id));
+        }
+
+        /// <summary>
+        /// 删除标准商品及其公共信息
+        /// </summary>
+        public bool DeleteByID(int id, M_UserProduct model)
+        {
+            SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_CommonModel where ItemID=@ID and ModelID=@ModelID", new SqlParameter("ID", (object)id), new SqlParameter("ModelID", (object)model.ModelID));
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_UserProduct where ID=@ID", new SqlParameter("ID", (object)id)) > 0;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Data;
+using System.Data.SqlClient;
+using EvreTix.SQLDAL;
+
+namespace EvreTix.BLL
+{
+    /// <summary>
+    /// 团购: ZL_GroupBuy每行为商品ShopID满Number人的团购价Price
+    /// </summary>
+    public class B_ZL_GroupBuy
+    {
+        /// <summary>
+        /// 设有团购价的商品
+        /// </summary>
+        public DataTable SelectProdecutForGroup()
+        {
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Commodities where ID in (select ShopID from ZL_GroupBuy)");
+        }
+
+        /// <summary>
+        /// 商品的团购价, 按人数从少到多
+        /// </summary>
+        public DataTable GetGroupBuyByShopID(int shopId)
+        {
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuy where ShopID=@ShopID order by Number", new SqlParameter("ShopID", (object)shopId));
+        }
+    }
+}
