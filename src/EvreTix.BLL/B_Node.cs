@@ -10,9 +10,6 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_Node
     {
-        /// <summary>
-        /// 按ID取节点, 不存在时返回空的节点信息
-        /// </summary>
         public M_Node GetNodeXML(int nodeId)
         {
             M_Node info = new M_Node();

@@ -4,13 +4,10 @@ using EvreTix.SQLDAL;
 namespace EvreTix.BLL
 {
     /// <summary>
-    /// 敏感词过滤
+    /// 敏感词过滤: ZL_Sensitivity中的词替换成等长的*
     /// </summary>
     public class B_Sensitivity
     {
-        /// <summary>
-        /// 把ZL_Sensitivity中的敏感词替换成等长的*
-        /// </summary>
         public string ProcessSen(string text)
         {
             foreach (DataRow dr in SqlHelper.ExecuteTable(CommandType.Text, "select keyname from ZL_Sensitivity").Rows)

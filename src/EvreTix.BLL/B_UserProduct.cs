@@ -7,7 +7,7 @@ using EvreTix.SQLDAL;
 namespace EvreTix.BLL
 {
     /// <summary>
-    /// 标准商品
+    /// 标准商品, 不存在时取得null
     /// </summary>
     public class B_UserProduct
     {
@@ -25,25 +25,16 @@ namespace EvreTix.BLL
             return info;
         }
 
-        /// <summary>
-        /// 按节点、模型与ID取标准商品, 不存在时返回null
-        /// </summary>
         public M_UserProduct select(int nodeId, int modelId, int id)
         {
             return Get("Nodeid=@Nodeid and ModelID=@ModelID and ID=@ID", new SqlParameter("Nodeid", (object)nodeId), new SqlParameter("ModelID", (object)modelId), new SqlParameter("ID", (object)id));
         }
 
-        /// <summary>
-        /// 按ID取标准商品, 不存在时返回null
-        /// </summary>
         public M_UserProduct GetproductByid(int id)
         {
             return Get("ID=@ID", new SqlParameter("ID", (object)id));
         }
 
-        /// <summary>
-        /// 删除标准商品及其公共信息
-        /// </summary>
         public bool DeleteByID(int id, M_UserProduct model)
         {
             SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_CommonModel where ItemID=@ID and ModelID=@ModelID", new SqlParameter("ID", (object)id), new SqlParameter("ModelID", (object)model.ModelID));

@@ -24,9 +24,6 @@ namespace EvreTix.BLL
             return id;
         }
 
-        /// <summary>
-        /// 以模型的各属性(ID除外)为列插入一行
-        /// </summary>
         private static void Insert(string table, object model, params SqlParameter[] extra)
         {
             List<SqlParameter> ps = new List<SqlParameter>(extra);

@@ -9,9 +9,6 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_ZL_GroupBuy
     {
-        /// <summary>
-        /// 设有团购价的商品
-        /// </summary>
         public DataTable SelectProdecutForGroup()
         {
             return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Commodities where ID in (select ShopID from ZL_GroupBuy)");

@@ -43,23 +43,23 @@ CREATE TABLE ZL_Commodities (
     ID int IDENTITY(1,1) PRIMARY KEY,
     Stock int NOT NULL DEFAULT 0,
     JisuanFs int NOT NULL DEFAULT 0,
-    Proname nvarchar(255) NOT NULL DEFAULT '',
-    NodeID int NOT NULL DEFAULT 0, ModelID int NOT NULL DEFAULT 0, FirstNodeID int NOT NULL DEFAULT 0, ComModelID int NOT NULL DEFAULT 0,
-    Class int NOT NULL DEFAULT 0, Categoryid int NOT NULL DEFAULT 0, ProClass int NOT NULL DEFAULT 1, Properties int NOT NULL DEFAULT 0,
-    ServerPeriod int NOT NULL DEFAULT 0, ServerType int NOT NULL DEFAULT 0, StockDown int NOT NULL DEFAULT 0, DownQuota int NOT NULL DEFAULT 0,
-    Wholesales int NOT NULL DEFAULT 0, Wholesaleone int NOT NULL DEFAULT 0, Rateset int NOT NULL DEFAULT 0, Integral int NOT NULL DEFAULT 0,
-    Propeid int NOT NULL DEFAULT 0, Recommend int NOT NULL DEFAULT 0, DownCar int NOT NULL DEFAULT 0, Dengji int NOT NULL DEFAULT 0,
-    Weight float NOT NULL DEFAULT 0, Rate float NOT NULL DEFAULT 0, ShiPrice money NOT NULL DEFAULT 0, LinPrice money NOT NULL DEFAULT 0, Point int NOT NULL DEFAULT 0,
-    ProCode nvarchar(50) NOT NULL DEFAULT '', BarCode nvarchar(50) NOT NULL DEFAULT '', ItemID nvarchar(50) NOT NULL DEFAULT '',
-    Kayword nvarchar(255) NOT NULL DEFAULT '', ProUnit nvarchar(20) NOT NULL DEFAULT '', Preset nvarchar(255) NOT NULL DEFAULT '',
-    Producer nvarchar(255) NOT NULL DEFAULT '', Brand nvarchar(255) NOT NULL DEFAULT '', ModeTemplate nvarchar(255) NOT NULL DEFAULT '',
-    Clearimg nvarchar(255) NOT NULL DEFAULT '', Thumbnails nvarchar(255) NOT NULL DEFAULT '',
-    Wholesalesinfo ntext NOT NULL DEFAULT '', Proinfo ntext NOT NULL DEFAULT '', Procontent ntext NOT NULL DEFAULT '',
+    Proname nvarchar(255) DEFAULT '',
+    NodeID int DEFAULT 0, ModelID int DEFAULT 0, FirstNodeID int DEFAULT 0, ComModelID int DEFAULT 0,
+    Class int DEFAULT 0, Categoryid int DEFAULT 0, ProClass int DEFAULT 1, Properties int DEFAULT 0,
+    ServerPeriod int DEFAULT 0, ServerType int DEFAULT 0, StockDown int DEFAULT 0, DownQuota int DEFAULT 0,
+    Wholesales int DEFAULT 0, Wholesaleone int DEFAULT 0, Rateset int DEFAULT 0, Integral int DEFAULT 0,
+    Propeid int DEFAULT 0, Recommend int DEFAULT 0, DownCar int DEFAULT 0, Dengji int DEFAULT 0,
+    Weight float DEFAULT 0, Rate float DEFAULT 0, ShiPrice money DEFAULT 0, LinPrice money DEFAULT 0, Point int DEFAULT 0,
+    ProCode nvarchar(50) DEFAULT '', BarCode nvarchar(50) DEFAULT '', ItemID nvarchar(50) DEFAULT '',
+    Kayword nvarchar(255) DEFAULT '', ProUnit nvarchar(20) DEFAULT '', Preset nvarchar(255) DEFAULT '',
+    Producer nvarchar(255) DEFAULT '', Brand nvarchar(255) DEFAULT '', ModeTemplate nvarchar(255) DEFAULT '',
+    Clearimg nvarchar(255) DEFAULT '', Thumbnails nvarchar(255) DEFAULT '',
+    Wholesalesinfo ntext DEFAULT '', Proinfo ntext DEFAULT '', Procontent ntext DEFAULT '',
     -- Flags 1/0: on sale, hot, best, new, audited, allowed
-    Sales int NOT NULL DEFAULT 0, Ishot int NOT NULL DEFAULT 0, Isbest int NOT NULL DEFAULT 0, Isnew int NOT NULL DEFAULT 0, Istrue int NOT NULL DEFAULT 0, Allowed int NOT NULL DEFAULT 0,
-    AllClickNum int NOT NULL DEFAULT 0, AddTime datetime NULL, UpdateTime datetime NULL,
+    Sales int DEFAULT 0, Ishot int DEFAULT 0, Isbest int DEFAULT 0, Isnew int DEFAULT 0, Istrue int DEFAULT 0, Allowed int DEFAULT 0,
+    AllClickNum int DEFAULT 0, AddTime datetime NULL, UpdateTime datetime NULL,
     -- Published as a standard product (1) and its ZL_UserProduct ID
-    isStand int NOT NULL DEFAULT 0, UserShopID int NOT NULL DEFAULT 0
+    isStand int DEFAULT 0, UserShopID int DEFAULT 0
 );
 
 -- Orders (OrderList)
