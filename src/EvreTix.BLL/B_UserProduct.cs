@@ -7,7 +7,7 @@ using EvreTix.SQLDAL;
 namespace EvreTix.BLL
 {
     /// <summary>
-    /// 标准商品, 不存在时取得null
+    /// 标准商品(ZL_UserProduct), 查不到时返回null
     /// </summary>
     public class B_UserProduct
     {

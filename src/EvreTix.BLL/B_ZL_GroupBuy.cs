@@ -5,7 +5,7 @@ using EvreTix.SQLDAL;
 namespace EvreTix.BLL
 {
     /// <summary>
-    /// 团购: ZL_GroupBuy每行为商品ShopID满Number人的团购价Price
+    /// 团购: ZL_GroupBuy每行为商品ShopID参团超过Number人时的团购价Price
     /// </summary>
     public class B_ZL_GroupBuy
     {
