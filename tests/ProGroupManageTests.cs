@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -48,6 +50,46 @@ namespace Evretix.Tests
         static string Span(string html, string id)
         {
             return Regex.Match(html, "Content_" + id + "\">([^<]*)<").Groups[1].Value;
+        }
+
+        // A caller of the page's public AddProduModel and DelModel: a page of the page's class, put in the site for the test
+        static string CallOnRequest(string query)
+        {
+            string caller = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Site.Db)), "manage", "Shop", "ProGroupCaller.aspx");
+            File.WriteAllText(caller, "<%@ Page Language=\"C#\" Inherits=\"manage_Shop_ProGroupManage\" %><script runat=\"server\">protected override void OnInit(EventArgs e) {"
+                + " if (Request.QueryString[\"usershopid\"] == null) AddProduModel(); else Response.Write(\"DelModel:\" + DelModel(int.Parse(Request.QueryString[\"id\"]), int.Parse(Request.QueryString[\"usershopid\"]))); Response.End(); }</script>");
+            try
+            {
+                return Site.SignIn().Get("manage/Shop/ProGroupCaller.aspx?" + query);
+            }
+            finally
+            {
+                File.Delete(caller);
+            }
+        }
+
+        [Fact]
+        public void PublishesProductOnRequestAndTakesItBack()
+        {
+            Site.Exec("create table ZL_P_Goods (ID int, Author nvarchar(50))");
+            int model = Site.Exec("insert into ZL_Model (ItemName, TableName) values ('商品', 'ZL_P_Goods')");
+            Site.Exec("insert into ZL_ModelField (ModelID, FieldName, FieldType) values (@p0, 'Author', 'TextType')", model);
+            int pid = Site.Exec("insert into ZL_Commodities (ID, Proname, Dengji) values (900, 'Pub1', 4)");
+            Site.Exec("insert into ZL_BindFlolar (Sid, BindSid, AddTime, UserID, Snum) values (@p0, 77, '2026-12-01', -1, 2)", pid);
+            Assert.Contains("标准商品设置成功", CallOnRequest("ModelID=" + model + "&NodeID=5&id=" + pid));
+            DataRow product = Site.Query("select * from ZL_Commodities where ID=@p0", pid).Rows[0];
+            int published = Convert.ToInt32(product["UserShopID"]);
+            Assert.Equal(1L, Convert.ToInt64(product["isStand"]));
+            Assert.Equal("Pub1", Site.Query("select Proname from ZL_UserProduct where ID=@p0 and Nodeid=5", published).Rows[0][0]);
+            Assert.Equal(1L, Convert.ToInt64(Site.Query("select EliteLevel from ZL_CommonModel where ItemID=@p0 and Title='Pub1'", published).Rows[0][0]));
+            Assert.Single(Site.Query("select * from ZL_P_Goods where ID=@p0 and Author=''", published).Rows);
+            Assert.Single(Site.Query("select * from ZL_BindFlolar where Sid=@p0 and BindSid=77 and Snum=2", published).Rows);
+
+            Assert.Contains("DelModel:True", CallOnRequest("id=" + pid + "&usershopid=" + published));
+            Assert.Empty(Site.Query("select * from ZL_UserProduct where ID=@p0", published).Rows);
+            Assert.Empty(Site.Query("select * from ZL_BindFlolar where Sid=@p0", published).Rows);
+            Assert.Equal(0L, Convert.ToInt64(Site.Query("select isStand from ZL_Commodities where ID=@p0", pid).Rows[0][0]));
+            Assert.Contains("DelModel:False", CallOnRequest("id=" + pid + "&usershopid=" + published));
         }
 
         [Fact]

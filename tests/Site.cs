@@ -17,7 +17,7 @@ namespace Evretix.Tests
     public class Site
     {
         static readonly string Url = Environment.GetEnvironmentVariable("EVRETIX_URL") ?? "http://127.0.0.1:8080/";
-        static readonly string Db = Environment.GetEnvironmentVariable("EVRETIX_DB");
+        public static readonly string Db = Environment.GetEnvironmentVariable("EVRETIX_DB");
         readonly HttpClient client;
         public string Html;
         public Uri Location;
