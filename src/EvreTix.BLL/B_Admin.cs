@@ -50,17 +50,22 @@ namespace EvreTix.BLL
             }
         }
 
-        /// <summary>
-        /// 当前登录的管理员, 未登录时为null
-        /// </summary>
-        public M_AdminInfo GetAdminLogin()
+        private DataRow GetLoginRow()
         {
             HttpContext context = HttpContext.Current;
             if (context.User == null || !context.User.Identity.IsAuthenticated)
             {
                 return null;
             }
-            DataRow row = GetRow(context.User.Identity.Name);
+            return GetRow(context.User.Identity.Name);
+        }
+
+        /// <summary>
+        /// 当前登录的管理员, 未登录时为null
+        /// </summary>
+        public M_AdminInfo GetAdminLogin()
+        {
+            DataRow row = GetLoginRow();
             if (row == null)
             {
                 return null;
@@ -76,13 +81,8 @@ namespace EvreTix.BLL
         /// </summary>
         public bool ChkPermissions(string code)
         {
-            M_AdminInfo info = GetAdminLogin();
-            if (info == null)
-            {
-                return false;
-            }
-            string list = "," + GetRow(info.AdminName)["Permissions"] + ",";
-            return list.Contains("," + code + ",");
+            DataRow row = GetLoginRow();
+            return row != null && ("," + row["Permissions"] + ",").Contains("," + code + ",");
         }
     }
 }
