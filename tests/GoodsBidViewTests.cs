@@ -66,5 +66,12 @@ namespace Evretix.Tests
             Assert.Contains("Allnum\">0<", html);
             Assert.DoesNotContain("<tr><td>", html);
         }
+
+        [Fact]
+        public void LinksCarryTheIdEncoded()
+        {
+            string html = new Site().Get(Page + "7%20x");
+            Assert.Contains("<a href=?id=7+x&Currentpage=0>首页</a>", html);
+        }
     }
 }

@@ -15,11 +15,11 @@ namespace EvreTix.BLL
         }
 
         /// <summary>
-        /// 商品的团购价, 按人数从少到多
+        /// 商品的团购价
         /// </summary>
         public DataTable GetGroupBuyByShopID(int shopId)
         {
-            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuy where ShopID=@ShopID order by Number", new SqlParameter("ShopID", (object)shopId));
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuy where ShopID=@ShopID", new SqlParameter("ShopID", (object)shopId));
         }
     }
 }

@@ -446,12 +446,12 @@ namespace Evretix.Website.manage.Shop
                     bll.UpOrderinfo(upOD, orid);
                     PromotionComfirm(bll.GetOrderListByid(orid));
                 }
-                Response.Write("<script language=javascript>alert('确认成功!')'</script>");
+                Response.Write("<script language=javascript>alert('确认成功!')</script>");
                 Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
             }
             else
             {
-                Response.Write("<script language=javascript>alert('确认失败!')'</script>");
+                Response.Write("<script language=javascript>alert('确认失败!')</script>");
                 Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
 
             }

@@ -101,6 +101,11 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             {
                 pageIndex = Convert.ToInt32(Request.QueryString["CurrentPage"]);
             }
+            if (ViewState["Page"] != null)//每页个数改变后回到第一页
+            {
+                pageIndex = DataConverter.CLng(ViewState["Page"]);
+                ViewState.Remove("Page");
+            }
             int Page = pageIndex;
             if (Page <= 0) Page = 1;
             if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
@@ -200,7 +205,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         string linkstr = "<a href='ProGroupManage.aspx?NodeID=" + nodeParam + "&groupby=1'>[所有团购商品]</a>";
         linkstr = linkstr + "<a href='ProGroupManage.aspx?NodeID=" + nodeParam + "&groupby=1&start=istrue'>[已生效团购]</a>";
         linkstr = linkstr + "<a href='ProGroupManage.aspx?NodeID=" + nodeParam + "&groupby=1&start=isfalse'>[未生效团购]</a>";
-        Call.SetBreadCrumb(Master, "<li><a href='" + CustomerPageAction.customPath2 + "I/Main.aspx'>工作台</a></li><li><a href='ProductManage.aspx'>商城管理</a></li><li><a href='ProductManage.aspx?NodeID='>" + Label1_Hid.Value + "</a></li><li class='active'>团购管理" + linkstr + "</li>");
+        Call.SetBreadCrumb(Master, "<li><a href='" + CustomerPageAction.customPath2 + "I/Main.aspx'>工作台</a></li><li><a href='ProductManage.aspx'>商城管理</a></li><li><a href='ProductManage.aspx?NodeID=" + nodeParam + "'>" + Label1_Hid.Value + "</a></li><li class='active'>团购管理" + linkstr + "</li>");
     }
     /// <summary>
     /// 类型1、0(是、否)转换成中文(是、否)
@@ -455,6 +460,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         int pid = DataConverter.CLng(proid);
         DataTable dt = gbuy.GetGroupBuyByShopID(pid);
         dt.DefaultView.Sort = "number";
+        dt = dt.DefaultView.ToTable();
         int gcount = DataConverter.CLng(GetGroupCount(proid));
         if (dt != null && dt.Rows.Count > 0)
         {
