@@ -85,10 +85,11 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
                 Nextpage.Enabled = true;
 
             }
-            Toppage.Text = "<a href=?id=" + HttpUtility.UrlEncode(_Tid) + "&Currentpage=" + 0 + ">首页</a>";
-            Nextpage.Text = "<a href=?id=" + HttpUtility.UrlEncode(_Tid) + "&Currentpage=" + nextpage + ">上一页</a>";
-            Downpage.Text = "<a href=?id=" + HttpUtility.UrlEncode(_Tid) + "&Currentpage=" + downpage + ">下一页</a>";
-            Endpage.Text = "<a href=?id=" + HttpUtility.UrlEncode(_Tid) + "&Currentpage=" + endpage + ">尾页</a>";
+            string idParam = HttpUtility.UrlEncode(_Tid);
+            Toppage.Text = "<a href=?id=" + idParam + "&Currentpage=" + 0 + ">首页</a>";
+            Nextpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + nextpage + ">上一页</a>";
+            Downpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + downpage + ">下一页</a>";
+            Endpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + endpage + ">尾页</a>";
             Nowpage.Text = pageIndex.ToString();
             PageSize.Text = TotalPages.ToString();
             if (!Page.IsPostBack)
