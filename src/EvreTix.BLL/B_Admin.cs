@@ -42,7 +42,7 @@ namespace EvreTix.BLL
         /// <summary>
         /// 未登录的访问者转到后台登录页
         /// </summary>
-        public void CheckMulitLogin()
+        public void CheckMultiLogin()
         {
             if (GetAdminLogin() == null)
             {

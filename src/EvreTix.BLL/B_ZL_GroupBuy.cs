@@ -9,7 +9,7 @@ namespace EvreTix.BLL
     /// </summary>
     public class B_ZL_GroupBuy
     {
-        public DataTable SelectProdecutForGroup()
+        public DataTable SelectProductForGroup()
         {
             return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Commodities where ID in (select ShopID from ZL_GroupBuy)");
         }

@@ -20,7 +20,7 @@ namespace EvreTix.Common
         /// <summary>
         /// 后台访问规则: 站点设置AdminIPList中列出的地址可进入后台, 列表为空时不限制
         /// </summary>
-        public static void AccessRulo()
+        public static void AccessRule()
         {
             string list = ConfigurationManager.AppSettings["AdminIPList"];
             if (string.IsNullOrEmpty(list))

@@ -14,9 +14,9 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
-        badmin.CheckMulitLogin();
+        badmin.CheckMultiLogin();
 
         // Region names separated by the ideographic comma "、". These become the options in the
         // home-region dropdown.

@@ -20,7 +20,7 @@
     <ZL:ExGridView ID="Egv" runat="server" DataKeyNames="id" AutoGenerateColumns="false" AllowPaging="true" EmptyDataText="没有订单"
         OnPageIndexChanging="Egv_PageIndexChanging" OnRowDataBound="Egv_RowDataBound">
         <Columns>
-            <asp:TemplateField><ItemTemplate><%# Getclickbotton(Eval("id").ToString()) %></ItemTemplate></asp:TemplateField>
+            <asp:TemplateField><ItemTemplate><%# Getclickbutton(Eval("id").ToString()) %></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="订单号"><ItemTemplate><%# getorderno(Eval("id").ToString()) %></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="会员"><ItemTemplate><%# GetUsers(Eval("Userid").ToString()) %></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="用户名"><ItemTemplate><%# GetUser(Eval("AddUser").ToString()) %></ItemTemplate></asp:TemplateField>

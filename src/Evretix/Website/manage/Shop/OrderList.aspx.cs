@@ -32,7 +32,7 @@ namespace Evretix.Website.manage.Shop
         protected void Page_Load(object sender, EventArgs e)
         {
             Egv.txtFunc = txtPageFunc;
-            badmin.CheckMulitLogin();
+            badmin.CheckMultiLogin();
             madmin = badmin.GetAdminLogin();
 
             if (!badmin.ChkPermissions("OrderList"))
@@ -348,7 +348,7 @@ namespace Evretix.Website.manage.Shop
             }
             return debug;
         }
-        public string Getclickbotton(string id)
+        public string Getclickbutton(string id)
         {
             int tempid = DataConverter.CLng(id);
             M_OrderList model = bll.GetOrderListByid(tempid, "0,4");
@@ -444,7 +444,7 @@ namespace Evretix.Website.manage.Shop
                     int orid = DataConverter.CLng(ds.Rows[i]["id"]);
                     string upOD = "OrderStatus=1";
                     bll.UpOrderinfo(upOD, orid);
-                    PromotionComfirm(bll.GetOrderListByid(orid));
+                    PromotionConfirm(bll.GetOrderListByid(orid));
                 }
                 Response.Write("<script language=javascript>alert('确认成功!')</script>");
                 Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
@@ -500,7 +500,7 @@ namespace Evretix.Website.manage.Shop
                     }
                     string upOD = "Paymentstatus=1,Receivablesamount=" + Receivables;               
                     bll.UpOrderinfo(upOD, orderlistid);
-                    PromotionComfirm(bll.GetOrderListByid(orderlistid));
+                    PromotionConfirm(bll.GetOrderListByid(orderlistid));
                 }                
                 Response.Write("<script language=javascript>alert('汇款成功!')</script>");
                 Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
@@ -517,7 +517,7 @@ namespace Evretix.Website.manage.Shop
         /// 在线支付订单成功后，开通与之相关的推广关系
         /// </summary>
         /// <param name="orlist">订单引用</param>
-        public void PromotionComfirm(M_OrderList orlist)
+        public void PromotionConfirm(M_OrderList orlist)
         {
             B_ArticlePromotion bll_artpro = new B_ArticlePromotion();
             DataTable dt = Cll.GetCartProOrderID(orlist.id);

@@ -11,7 +11,7 @@
             <td><%#formatcs(Eval("LinPrice") + "", Eval("ProClass") + "", Eval("Point") + "")%></td>
             <td><%#Stockshow(Eval("ID") + "")%></td>
             <td><%#forisnew(Eval("Isnew") + "")%><%#forishot(Eval("Ishot") + "")%><%#forisbest(Eval("Isbest") + "")%></td>
-            <td><%#formattype(Eval("Sales") + "")%></td><td><%#Eval("GroupCount")%></td><td><%#Eval("NowPirce")%></td>
+            <td><%#formattype(Eval("Sales") + "")%></td><td><%#Eval("GroupCount")%></td><td><%#Eval("NowPrice")%></td>
             <td><%#GetStendCon(Eval("NodeID") + "", Eval("ModelID") + "", Eval("ID") + "", Eval("isStand") + "", Eval("UserShopID") + "")%></td></tr></ItemTemplate>
         <FooterTemplate></table></FooterTemplate>
     </asp:Repeater>

@@ -32,7 +32,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     protected int tempnodeid = 0;
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         BindDataSource();
     }
     /// <summary>
@@ -41,7 +41,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     private void BindDataSource()
     {
         B_Admin badmin = new B_Admin();
-        badmin.CheckMulitLogin();
+        badmin.CheckMultiLogin();
         if (!badmin.ChkPermissions("ProductManage")) { function.WriteErrMsg("没有权限进行此项操作"); }
         tempnodeid = DataConverter.CLng(Request.QueryString["NodeID"]);
         NodeID = DataConverter.CLng(Request.QueryString["NodeID"]);
@@ -59,24 +59,24 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             arrModelId = ModelList.Split(',');
             CategoryTitle = "";
         }
-        DataTable table = gbuy.SelectProdecutForGroup();
+        DataTable table = gbuy.SelectProductForGroup();
         table.Columns.Add("GroupCount", typeof(int));
-        table.Columns.Add("NowPirce", typeof(string));
+        table.Columns.Add("NowPrice", typeof(string));
         for (int i = 0; i < table.Rows.Count; i++)
         {
             table.Rows[i]["GroupCount"] = DataConverter.CLng(GetGroupCount(table.Rows[i]["ID"].ToString()));
-            table.Rows[i]["NowPirce"] = GetNowPirce(table.Rows[i]["ID"].ToString());
+            table.Rows[i]["NowPrice"] = GetNowPrice(table.Rows[i]["ID"].ToString());
         }
         if (Request.QueryString["start"] != null)
         {
             string start = Request.QueryString["start"].ToString();
             if (start == "istrue")
             {
-                table.DefaultView.RowFilter = "NowPirce<>'--'";
+                table.DefaultView.RowFilter = "NowPrice<>'--'";
             }
             if (start == "isfalse")
             {
-                table.DefaultView.RowFilter = "NowPirce='--'";
+                table.DefaultView.RowFilter = "NowPrice='--'";
             }
         }
         string f = txtbyfilde.SelectedValue.ToString();
@@ -454,7 +454,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         return dt.Rows.Count.ToString();
     }
 
-    public string GetNowPirce(string proid)
+    public string GetNowPrice(string proid)
     {
         double temp = 0;
         int pid = DataConverter.CLng(proid);
