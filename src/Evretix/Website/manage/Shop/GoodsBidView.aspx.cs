@@ -64,7 +64,7 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
             Allnum.Text = _newtable.DefaultView.Count.ToString();
             int TotalPages = objpd.PageCount;
             int CurrentPage = objpd.CurrentPageIndex;
-            int nextpage = pageIndex - 1; //上页
+            int prevpage = pageIndex - 1; //上页
             int downpage = pageIndex + 1;//下页
             int endpage = TotalPages;//尾页
             if (TotalPages <= pageIndex)
@@ -76,8 +76,8 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
             {
                 Downpage.Enabled = true;
             }
-            if (nextpage <= 0) {
-                nextpage = 0;
+            if (prevpage <= 0) {
+                prevpage = 0;
                 Nextpage.Enabled = false;
             }
             else
@@ -87,7 +87,7 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
             }
             string idParam = HttpUtility.UrlEncode(_Tid);
             Toppage.Text = "<a href=?id=" + idParam + "&Currentpage=" + 0 + ">首页</a>";
-            Nextpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + nextpage + ">上一页</a>";
+            Nextpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + prevpage + ">上一页</a>";
             Downpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + downpage + ">下一页</a>";
             Endpage.Text = "<a href=?id=" + idParam + "&Currentpage=" + endpage + ">尾页</a>";
             Nowpage.Text = pageIndex.ToString();

@@ -115,18 +115,18 @@ namespace Evretix.Website.manage.Shop
                 }
             }
             string str = "";
-            double valeu = 0;
+            double value = 0;
             if (OrderList.Rows.Count != 0)
             {
                 for (int i = 0; i < OrderList.Rows.Count; i++)
                 {
-                    valeu = valeu + Convert.ToDouble(getshijiage(OrderList.Rows[i]["id"].ToString()));
+                    value = value + Convert.ToDouble(getshijiage(OrderList.Rows[i]["id"].ToString()));
                 }
             }
-            str = valeu.ToString();
+            str = value.ToString();
             if (str.IndexOf(".") == -1)
             {
-                str = valeu + ".00";
+                str = value + ".00";
             }
             if (OrderList.Rows.Count == -1)
             {
@@ -303,19 +303,19 @@ namespace Evretix.Website.manage.Shop
         }
         public string getorderno(string id)
         {
-            string debug = "";
+            string retstr = "";
             int tempid = DataConverter.CLng(id);
             M_OrderList orlist = bll.GetOrderListByid(tempid);
             int aside = orlist.Aside;
             if (aside == 1)
             {
-                debug = "<a href=\"Orderlistinfo.aspx?id=" + orlist.id + "\"><font color=#cccccc>" + orlist.OrderNo + "</font></a>";
+                retstr = "<a href=\"Orderlistinfo.aspx?id=" + orlist.id + "\"><font color=#cccccc>" + orlist.OrderNo + "</font></a>";
             }
             else
             {
-                debug = "<a href=\"Orderlistinfo.aspx?id=" + orlist.id + "\">" + orlist.OrderNo + "</a>";
+                retstr = "<a href=\"Orderlistinfo.aspx?id=" + orlist.id + "\">" + orlist.OrderNo + "</a>";
             }
-            return debug;
+            return retstr;
         }
         public string getshijiage(string id)
         {
@@ -336,36 +336,36 @@ namespace Evretix.Website.manage.Shop
         public string fapiao(string cc)
         {
             int tempid;
-            string debug = "";
+            string retstr = "";
             tempid = DataConverter.CLng(cc);
             if (tempid == 0)
             {
-                debug = "<font color=red>×</font>";
+                retstr = "<font color=red>×</font>";
             }
             else if (tempid == 1)
             {
-                debug = "<font color=blue>√</font>";
+                retstr = "<font color=blue>√</font>";
             }
-            return debug;
+            return retstr;
         }
         public string Getclickbutton(string id)
         {
             int tempid = DataConverter.CLng(id);
             M_OrderList model = bll.GetOrderListByid(tempid, "0,4");
-            string debug = "";
+            string retstr = "";
             double Ordersamount = model.Ordersamount;
             double Receivablesamount = model.Receivablesamount;
             int Paymentstatus = model.Paymentstatus;
             int Settle = model.Settle;
             if (Paymentstatus == 1 || Settle == 1)
             {
-                debug = "<input name=\"Item\"  disabled=\"disabled\" type=\"checkbox\"/>";
+                retstr = "<input name=\"Item\"  disabled=\"disabled\" type=\"checkbox\"/>";
             }
             else
             {
-                debug = "<input name=\"Item\" type=\"checkbox\" value=\"" + id + "\"/>";
+                retstr = "<input name=\"Item\" type=\"checkbox\" value=\"" + id + "\"/>";
             }
-            return debug;
+            return retstr;
         }
         protected void souchok_Click(object sender, EventArgs e)
         {

@@ -21,7 +21,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     protected B_Compete bcompete = new B_Compete();
     protected B_BindPro bd = new B_BindPro();
     protected B_ModelField bfield = new B_ModelField();
-    protected PagedDataSource cc = new PagedDataSource();
+    protected PagedDataSource pagedSource = new PagedDataSource();
     protected B_Sensitivity sll = new B_Sensitivity();
     protected B_UserProduct_T buserprT = new B_UserProduct_T();
     protected B_BindFlolar bindflolar = new B_BindFlolar();
@@ -86,11 +86,11 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             if (f != "")
             {
                 table.DefaultView.Sort = f + " " + o;
-                cc.DataSource = table.DefaultView;
+                pagedSource.DataSource = table.DefaultView;
             }
             else
             {
-                cc.DataSource = table.DefaultView;
+                pagedSource.DataSource = table.DefaultView;
             }
             int pageIndex;
             if (Request.Form[DropDownList1.UniqueID] != null)
@@ -110,19 +110,19 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             if (Page <= 0) Page = 1;
             if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
             {
-                cc.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
+                pagedSource.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
             }
             if (Request.Form[txtPage.UniqueID] != null && Request.Form[txtPage.UniqueID] != "")
             {
-                cc.PageSize = Convert.ToInt32(Request.Form[txtPage.UniqueID]);
+                pagedSource.PageSize = Convert.ToInt32(Request.Form[txtPage.UniqueID]);
             }
-            cc.AllowPaging = true;
-            cc.CurrentPageIndex = Page - 1;
-            Productlist.DataSource = cc;//DataTable
+            pagedSource.AllowPaging = true;
+            pagedSource.CurrentPageIndex = Page - 1;
+            Productlist.DataSource = pagedSource;//DataTable
             Productlist.DataBind();
             Allnum.Text = table.DefaultView.Count.ToString();
-            int PageCount = cc.PageCount;
-            int currentpage = Page - 1;
+            int PageCount = pagedSource.PageCount;
+            int prevpage = Page - 1;
             int downpage = Page + 1;
             int endpageindex = PageCount;
             #region 
@@ -135,9 +135,9 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             {
                 Downpage.Enabled = true;
             }
-            if (currentpage <= 0)
+            if (prevpage <= 0)
             {
-                currentpage = 0;
+                prevpage = 0;
                 Nextpage.Enabled = false;
             }
             else
@@ -146,9 +146,9 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             }
 
             string startParam = HttpUtility.UrlEncode(Request.QueryString["start"]);
-            txtPage.Text = cc.PageSize.ToString();
+            txtPage.Text = pagedSource.PageSize.ToString();
             Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + 0 + ">首页</a>";
-            Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + currentpage + ">上一页</a>";
+            Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + prevpage + ">上一页</a>";
             Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + downpage + ">下一页</a>";
             Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&NodeID=" + tempnodeid + "&start=" + startParam + "&Currentpage=" + endpageindex + ">尾页</a>";
             Nowpage.Text = Page.ToString();
