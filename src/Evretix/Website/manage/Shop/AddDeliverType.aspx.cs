@@ -27,7 +27,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
         string[] strs = strKy.Split('、');
         for (int i = 0; i < strs.Length; i++)
         {
-            DropDownList1.Items.Add(strs[i].Trim().ToString());
+            DropDownList1.Items.Add(strs[i].Trim());
         }
 
 
@@ -67,15 +67,12 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
                 // string is not read there.
                 ID_H.Value = model.id.ToString();
                 uptype.Value = "update";
-                deliname.Text = model.deliname.ToString();
-                deliinfo.Text = model.deliinfo.ToString();
+                deliname.Text = model.deliname;
+                deliinfo.Text = model.deliinfo;
                 shuilv.Text = model.shuilv.ToString();
                 IsOpen.SelectedValue = istype.ToString();
-                int skill = model.selectto;
                 // selectto is stored as 1 or 0. Only 1 ticks the default checkbox.
-                int num2 = DataConverter.CLng(skill.ToString());
-
-                if (num2 == 1)
+                if (model.selectto == 1)
                 {
                     selectto.Checked = true;
                 }
@@ -139,7 +136,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
         {
             // The radio value decides which fields are copied. Fields for the other modes are left
             // at the model's defaults.
-            int type = DataConverter.CLng(IsOpen.SelectedValue.ToString());
+            int type = DataConverter.CLng(IsOpen.SelectedValue);
             M_Delivier model = new M_Delivier();
             switch (type)
             {
@@ -151,7 +148,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
                     // case it holds whatever was last posted.
                     model.delitype = DataConverter.CDouble(delitype.Text);
                     model.shuilv = DataConverter.CDouble(shuilv.Text);
-                    model.istype = DataConverter.CLng(IsOpen.SelectedValue.ToString());
+                    model.istype = DataConverter.CLng(IsOpen.SelectedValue);
                     if (selectto.Checked)
                     {
                         model.selectto = 1;
@@ -199,7 +196,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
                     model.deliinfo = deliinfo.Text.Trim();
                     model.delitype = DataConverter.CDouble(delitype.Text);
                     model.shuilv = DataConverter.CDouble(shuilv.Text);
-                    model.istype = DataConverter.CLng(IsOpen.SelectedValue.ToString());
+                    model.istype = DataConverter.CLng(IsOpen.SelectedValue);
                     if (selectto.Checked)
                     {
                         model.selectto = 1;
@@ -260,7 +257,7 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
                     model.deliinfo = deliinfo.Text.Trim();
                     model.delitype = DataConverter.CDouble(delitype.Text);
                     model.shuilv = DataConverter.CDouble(shuilv.Text);
-                    model.istype = DataConverter.CLng(IsOpen.SelectedValue.ToString());
+                    model.istype = DataConverter.CLng(IsOpen.SelectedValue);
                     if (selectto.Checked)
                     {
                         model.selectto = 1;

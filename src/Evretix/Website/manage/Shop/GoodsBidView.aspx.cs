@@ -52,7 +52,7 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
 
             }
             DataTable _newtable = bshop.SelectCompeteByPro(_Tid);
-            System.Web.UI.WebControls.PagedDataSource objpd = new System.Web.UI.WebControls.PagedDataSource();//创建数据分页对像
+            PagedDataSource objpd = new PagedDataSource();//创建数据分页对像
             objpd.DataSource = _newtable.DefaultView;
             //设置属性
             objpd.AllowPaging = true;
@@ -63,7 +63,6 @@ public partial class manage_Shop_GoodsBidView : CustomerPageAction
             Promotions.DataBind();
             Allnum.Text = _newtable.DefaultView.Count.ToString();
             int TotalPages = objpd.PageCount;
-            int CurrentPage = objpd.CurrentPageIndex;
             int prevpage = pageIndex - 1; //上页
             int downpage = pageIndex + 1;//下页
             int endpage = TotalPages;//尾页

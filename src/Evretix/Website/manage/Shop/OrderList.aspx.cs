@@ -80,7 +80,7 @@ namespace Evretix.Website.manage.Shop
             }
             else if (!string.IsNullOrEmpty(Month))
             {
-                OrderList = SqlHelper.ExecuteTable(System.Data.CommandType.Text, "SELECT * FROM ZL_Orderinfo Where Convert(varchar(20),AddTime,120) like @Month", p);
+                OrderList = SqlHelper.ExecuteTable(CommandType.Text, "SELECT * FROM ZL_Orderinfo Where Convert(varchar(20),AddTime,120) like @Month", p);
                 if (!string.IsNullOrEmpty(souchkey.Text))
                 {
                     OrderList = bll.Getsouchinfo(Souchtype, souchkey.Text.Trim(),"0,4");
@@ -92,7 +92,7 @@ namespace Evretix.Website.manage.Shop
             }
             else if (string.IsNullOrEmpty(City))
             {
-                OrderList = SqlHelper.ExecuteTable(System.Data.CommandType.Text, @"select * from ZL_Orderinfo where Shengfen =@Province", p);
+                OrderList = SqlHelper.ExecuteTable(CommandType.Text, @"select * from ZL_Orderinfo where Shengfen =@Province", p);
                 if (!string.IsNullOrEmpty(souchkey.Text))
                 {
                     OrderList = bll.Getsouchinfo(Souchtype, souchkey.Text.Trim(), "0,4");
@@ -134,7 +134,7 @@ namespace Evretix.Website.manage.Shop
             }
             else
             {
-                ThisAll_H.Value = str.ToString();
+                ThisAll_H.Value = str;
             }
             DataTable All = bll.GetOrderListAll();
             double all1 = 0;
@@ -147,7 +147,7 @@ namespace Evretix.Website.manage.Shop
             {
                 str = str + ".00";
             }
-            All_H.Value = str.ToString();
+            All_H.Value = str;
             Egv.DataSource = OrderList;
             Egv.DataBind();
         }
@@ -167,7 +167,6 @@ namespace Evretix.Website.manage.Shop
             }
             Egv.PageSize = val;
             Egv.PageIndex = 0;
-            size = val.ToString();
             DataBind();
         }
         protected void Egv_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -353,11 +352,7 @@ namespace Evretix.Website.manage.Shop
             int tempid = DataConverter.CLng(id);
             M_OrderList model = bll.GetOrderListByid(tempid, "0,4");
             string retstr = "";
-            double Ordersamount = model.Ordersamount;
-            double Receivablesamount = model.Receivablesamount;
-            int Paymentstatus = model.Paymentstatus;
-            int Settle = model.Settle;
-            if (Paymentstatus == 1 || Settle == 1)
+            if (model.Paymentstatus == 1 || model.Settle == 1)
             {
                 retstr = "<input name=\"Item\"  disabled=\"disabled\" type=\"checkbox\"/>";
             }
@@ -421,12 +416,12 @@ namespace Evretix.Website.manage.Shop
                 }
                 bll.Delorderlist(ContentIDStr);
                 Response.Write("<script language=javascript>alert('删除成功!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
             }
             else
             {
                 Response.Write("<script language=javascript>alert('删除失败!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
 
             }
         }
@@ -447,12 +442,12 @@ namespace Evretix.Website.manage.Shop
                     PromotionConfirm(bll.GetOrderListByid(orid));
                 }
                 Response.Write("<script language=javascript>alert('确认成功!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
             }
             else
             {
                 Response.Write("<script language=javascript>alert('确认失败!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
 
             }
         }
@@ -474,7 +469,7 @@ namespace Evretix.Website.manage.Shop
                     double delivermoney = getdeli.delitype;
                     double sl = getdeli.shuilv;
                     delivermoney = delivermoney + (delivermoney * (sl / 100));
-                    delivermoney = System.Math.Round(delivermoney, 2);
+                    delivermoney = Math.Round(delivermoney, 2);
                     string tempdelivereys = delivermoney.ToString();
                     string Receivablesamount = "";
                     string Receivables = "";
@@ -503,13 +498,13 @@ namespace Evretix.Website.manage.Shop
                     PromotionConfirm(bll.GetOrderListByid(orderlistid));
                 }                
                 Response.Write("<script language=javascript>alert('汇款成功!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
 
             }
             else
             {
                 Response.Write("<script language=javascript>alert('汇款失败!')</script>");
-                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City + "");
+                Response.Redirect("OrderList.aspx?Province=" + Province + "&city=" + City);
 
             }
         }

@@ -69,7 +69,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         }
         if (Request.QueryString["start"] != null)
         {
-            string start = Request.QueryString["start"].ToString();
+            string start = Request.QueryString["start"];
             if (start == "istrue")
             {
                 table.DefaultView.RowFilter = "NowPrice<>'--'";
@@ -79,8 +79,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                 table.DefaultView.RowFilter = "NowPrice='--'";
             }
         }
-        string f = txtbyfilde.SelectedValue.ToString();
-        string o = txtbyOrder.SelectedValue.ToString();
+        string f = txtbyfilde.SelectedValue;
+        string o = txtbyOrder.SelectedValue;
         if (table != null && table.Rows.Count > 0)//加载产品列表
         {
             if (f != "")
@@ -214,9 +214,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     /// <returns></returns>
     public string formattype(string type)
     {
-        int ct = default(int);
         string s = "";
-        ct = DataConverter.CLng(type.ToString());
+        int ct = DataConverter.CLng(type);
         if (ct == 1)
         {
             s = "<font color=blue>√</font>";
@@ -235,9 +234,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     /// <returns></returns>
     public string Stockshow(string id)
     {
-        int iid = default(int);
         string s = "";
-        iid = DataConverter.CLng(id);
+        int iid = DataConverter.CLng(id);
         M_Product pre = bll.GetproductByid(iid);
         if (pre.Stock <= pre.StockDown)
         {
@@ -260,10 +258,10 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         DataTable dt = bfield.GetModelFieldList(modelid).Tables[0];
         DataTable dt2 = new DataTable();//字段值
         //加入内置字段s
-        dt2.Columns.Add(new System.Data.DataColumn("FieldName", typeof(string)));
-        dt2.Columns.Add(new System.Data.DataColumn("FieldType", typeof(string)));
-        dt2.Columns.Add(new System.Data.DataColumn("FieldValue", typeof(string)));
-        foreach (System.Data.DataRow dr in dt.Rows)
+        dt2.Columns.Add(new DataColumn("FieldName", typeof(string)));
+        dt2.Columns.Add(new DataColumn("FieldType", typeof(string)));
+        dt2.Columns.Add(new DataColumn("FieldValue", typeof(string)));
+        foreach (DataRow dr in dt.Rows)
         {
             if (dr["FieldType"].ToString() == "FileType")
             {
@@ -273,7 +271,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                     string filename = fileString[1].Split('=')[1];
                     if (filename != "")
                     {
-                        System.Data.DataRow dr4 = dt2.NewRow();
+                        DataRow dr4 = dt2.NewRow();
                         dr4[0] = filename;
                         dr4[1] = "FileSize";
                         dr4[2] = "";
@@ -290,7 +288,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                     string thumbname = filestring2[1].Split('=')[1];
                     if (thumbname != "")
                     {
-                        System.Data.DataRow dr4 = dt2.NewRow();
+                        DataRow dr4 = dt2.NewRow();
                         dr4[0] = thumbname;
                         dr4[1] = "ThumbField";
                         dr4[2] = "";
@@ -298,7 +296,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                     }
                 }
             }
-            System.Data.DataRow dr2 = dt2.NewRow();
+            DataRow dr2 = dt2.NewRow();
             dr2[0] = dr["FieldName"].ToString();
             string FieldType = dr["FieldType"].ToString();
             dr2[1] = FieldType;
@@ -395,7 +393,6 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         uproduct.Ismarked = 0;
         uproduct.Isprefer = 0;
         uproduct.DeliverMoney = "";
-        B_Permission bpermission = new B_Permission();
         uproduct.Sold = 0;
         int uprotableinfo = buserprT.Add(dt2, uproduct, commonmodel);
         M_UserProduct BuserproInfo = buserpro.select(uproduct.Nodeid, uproduct.ModelID, uprotableinfo);
@@ -487,9 +484,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     {
         int pd = DataConverter.CLng(id);
         M_Product preinfo = bll.GetproductByid(pd);
-        int temp;
         string s = "";
-        temp = DataConverter.CLng(type.ToString());
+        int temp = DataConverter.CLng(type);
         if (temp == 2)
         {
             s = "<font color=red>特价</font>";
@@ -515,7 +511,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     {
         string mon;
         double d = DataConverter.CDouble(money);
-        mon = (System.Math.Round(d, 2)).ToString();
+        mon = Math.Round(d, 2).ToString();
         if (ProClass != "3")
         {
             if (mon.IndexOf(".") == -1)
@@ -533,9 +529,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     /// <returns></returns>
     public string forisnew(string type)
     {
-        int ct = default(int);
         string s = "";
-        ct = DataConverter.CLng(type.ToString());
+        int ct = DataConverter.CLng(type);
         if (ct == 1)
         {
             s = "<font color=green>新</font>";
@@ -554,9 +549,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     /// <returns></returns>
     public string forishot(string type)
     {
-        int ct = default(int);
         string s = "";
-        ct = DataConverter.CLng(type.ToString());
+        int ct = DataConverter.CLng(type);
         if (ct == 1)
         {
             s = "<font color=red>热</font>";
@@ -574,9 +568,8 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
     /// <returns></returns>
     public string forisbest(string type)
     {
-        int ct = default(int);
         string s = "";
-        ct = DataConverter.CLng(type.ToString());
+        int ct = DataConverter.CLng(type);
         if (ct == 1)
         {
             s = "<font color=blue>精</font>";
@@ -762,7 +755,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         string itemlist = Request.Form["Item"];
         if (!string.IsNullOrEmpty(itemlist))
         {
-            Response.Redirect("ProductMove.aspx?id=" + itemlist.ToString() + "");
+            Response.Redirect("ProductMove.aspx?id=" + itemlist);
         }
     }
 
@@ -819,7 +812,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             {
                 redata = redata + dt.Columns[i].ColumnName;
 
-                if (DataConverter.CLng(dt.Columns.Count) - 1 != i)
+                if (dt.Columns.Count - 1 != i)
                 {
                     redata = redata + ",";
                 }
@@ -827,7 +820,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
             redata = redata + "\\n";
             foreach (DataRow dr in dt.Rows)
             {
-                for (int k = 0; k < DataConverter.CLng(dt.Columns.Count); k++)
+                for (int k = 0; k < dt.Columns.Count; k++)
                 {
                     if (dr.ItemArray[k].ToString().Trim().IndexOf(",") != -1)
                     {
@@ -837,7 +830,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
                     {
                         redata = redata + dr.ItemArray[k].ToString().Trim();
                     }
-                    if (DataConverter.CLng(dt.Columns.Count) - 1 != k)
+                    if (dt.Columns.Count - 1 != k)
                     {
                         redata = redata + ",";
                     }
@@ -854,7 +847,7 @@ public partial class manage_Shop_ProGroupManage : CompressViewState
         {
             filename = DateTime.Now.ToShortDateString() + "_childOutput";
         }
-        Response.Write("<script>var winname = window.open('', '_blank', 'top=10000');winname.document.open('text/html', 'replace');winname.document.write('" + redata.ToString() + "');winname.document.execCommand('saveas','','" + filename + ".csv');winname.close();</script>");
+        Response.Write("<script>var winname = window.open('', '_blank', 'top=10000');winname.document.open('text/html', 'replace');winname.document.write('" + redata + "');winname.document.execCommand('saveas','','" + filename + ".csv');winname.close();</script>");
         redata = "";
 
     }

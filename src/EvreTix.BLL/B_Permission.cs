@@ -1,6 +1,0 @@
-namespace EvreTix.BLL
-{
-    public class B_Permission
-    {
-    }
-}
