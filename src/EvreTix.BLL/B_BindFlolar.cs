@@ -12,17 +12,17 @@ namespace EvreTix.BLL
     {
         public DataTable Select(int sid, int userId)
         {
-            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_BindFlolar where Sid=@Sid and UserID=@UserID", new SqlParameter("Sid", (object)sid), new SqlParameter("UserID", (object)userId));
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_BindFlolar where Sid=@Sid and UserID=@UserID", new SqlParameter("Sid", sid), new SqlParameter("UserID", userId));
         }
 
         public bool GetInsert(M_BindFlolar model)
         {
-            return SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into ZL_BindFlolar (Sid,BindSid,AddTime,UserID,Snum) values (@Sid,@BindSid,@AddTime,@UserID,@Snum)", new SqlParameter("Sid", (object)model.Sid), new SqlParameter("BindSid", (object)model.BindSid), new SqlParameter("AddTime", model.AddTime), new SqlParameter("UserID", (object)model.UserID), new SqlParameter("Snum", (object)model.Snum)) > 0;
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "insert into ZL_BindFlolar (Sid,BindSid,AddTime,UserID,Snum) values (@Sid,@BindSid,@AddTime,@UserID,@Snum)", new SqlParameter("Sid", model.Sid), new SqlParameter("BindSid", model.BindSid), new SqlParameter("AddTime", model.AddTime), new SqlParameter("UserID", model.UserID), new SqlParameter("Snum", model.Snum)) > 0;
         }
 
         public bool DeleteBySid(int sid)
         {
-            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_BindFlolar where Sid=@Sid", new SqlParameter("Sid", (object)sid)) > 0;
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_BindFlolar where Sid=@Sid", new SqlParameter("Sid", sid)) > 0;
         }
     }
 }

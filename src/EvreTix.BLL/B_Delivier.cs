@@ -56,7 +56,7 @@ namespace EvreTix.BLL
                 new SqlParameter("deliinfo", model.deliinfo),
                 new SqlParameter("delitype", type == 3 ? model.delitype : 0.0),
                 new SqlParameter("shuilv", model.shuilv),
-                new SqlParameter("istype", (object)type),
+                new SqlParameter("istype", type),
                 new SqlParameter("selectto", model.selectto),
                 new SqlParameter("isuse", model.isuse),
                 new SqlParameter("citymoney", weight ? model.citymoney : 0.0),

@@ -11,7 +11,7 @@ namespace EvreTix.BLL
     {
         public DataTable SelectGroupByProID(int proId)
         {
-            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuyList where ProID=@ProID", new SqlParameter("ProID", (object)proId));
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuyList where ProID=@ProID", new SqlParameter("ProID", proId));
         }
     }
 }

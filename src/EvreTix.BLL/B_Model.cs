@@ -16,7 +16,7 @@ namespace EvreTix.BLL
         public M_ModelInfo GetModelById(int modelId)
         {
             M_ModelInfo info = new M_ModelInfo();
-            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Model where ModelID=@ModelID", new SqlParameter("ModelID", (object)modelId));
+            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Model where ModelID=@ModelID", new SqlParameter("ModelID", modelId));
             if (dt.Rows.Count > 0)
             {
                 info.ItemName = dt.Rows[0]["ItemName"].ToString();

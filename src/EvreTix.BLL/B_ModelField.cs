@@ -12,7 +12,7 @@ namespace EvreTix.BLL
         public DataSet GetModelFieldList(int modelId)
         {
             DataSet ds = new DataSet();
-            ds.Tables.Add(SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_ModelField where ModelID=@ModelID", new SqlParameter("ModelID", (object)modelId)));
+            ds.Tables.Add(SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_ModelField where ModelID=@ModelID", new SqlParameter("ModelID", modelId)));
             return ds;
         }
     }

@@ -13,7 +13,7 @@ namespace EvreTix.BLL
         public M_Node GetNodeXML(int nodeId)
         {
             M_Node info = new M_Node();
-            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Node where NodeID=@NodeID", new SqlParameter("NodeID", (object)nodeId));
+            DataTable dt = SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_Node where NodeID=@NodeID", new SqlParameter("NodeID", nodeId));
             if (dt.Rows.Count > 0)
             {
                 info.NodeName = dt.Rows[0]["NodeName"].ToString();

@@ -94,7 +94,7 @@ namespace EvreTix.BLL
         /// </summary>
         public bool GetUpdateInsend(int id, int isStand, int userShopId)
         {
-            return SqlHelper.ExecuteNonQuery(CommandType.Text, "update ZL_Commodities set isStand=@isStand, UserShopID=@UserShopID where ID=@ID", new SqlParameter("isStand", (object)isStand), new SqlParameter("UserShopID", (object)userShopId), new SqlParameter("ID", (object)id)) > 0;
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "update ZL_Commodities set isStand=@isStand, UserShopID=@UserShopID where ID=@ID", new SqlParameter("isStand", isStand), new SqlParameter("UserShopID", userShopId), new SqlParameter("ID", id)) > 0;
         }
     }
 }

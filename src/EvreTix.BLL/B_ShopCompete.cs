@@ -15,7 +15,7 @@ namespace EvreTix.BLL
         /// </summary>
         public DataTable SelectCompeteByPro(string productId)
         {
-            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_ShopCompete where ProID=@ProID order by AddTime desc", new SqlParameter("ProID", (object)DataConverter.CLng(productId)));
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_ShopCompete where ProID=@ProID order by AddTime desc", new SqlParameter("ProID", DataConverter.CLng(productId)));
         }
     }
 }

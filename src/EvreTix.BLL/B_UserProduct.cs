@@ -27,18 +27,18 @@ namespace EvreTix.BLL
 
         public M_UserProduct select(int nodeId, int modelId, int id)
         {
-            return Get("Nodeid=@Nodeid and ModelID=@ModelID and ID=@ID", new SqlParameter("Nodeid", (object)nodeId), new SqlParameter("ModelID", (object)modelId), new SqlParameter("ID", (object)id));
+            return Get("Nodeid=@Nodeid and ModelID=@ModelID and ID=@ID", new SqlParameter("Nodeid", nodeId), new SqlParameter("ModelID", modelId), new SqlParameter("ID", id));
         }
 
         public M_UserProduct GetproductByid(int id)
         {
-            return Get("ID=@ID", new SqlParameter("ID", (object)id));
+            return Get("ID=@ID", new SqlParameter("ID", id));
         }
 
         public bool DeleteByID(int id, M_UserProduct model)
         {
-            SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_CommonModel where ItemID=@ID and ModelID=@ModelID", new SqlParameter("ID", (object)id), new SqlParameter("ModelID", (object)model.ModelID));
-            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_UserProduct where ID=@ID", new SqlParameter("ID", (object)id)) > 0;
+            SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_CommonModel where ItemID=@ID and ModelID=@ModelID", new SqlParameter("ID", id), new SqlParameter("ModelID", model.ModelID));
+            return SqlHelper.ExecuteNonQuery(CommandType.Text, "delete from ZL_UserProduct where ID=@ID", new SqlParameter("ID", id)) > 0;
         }
     }
 }

@@ -21,9 +21,9 @@ namespace EvreTix.BLL
             Insert("ZL_UserProduct", Values(product));
             int id = DataConverter.CLng(SqlHelper.ExecuteScalar(CommandType.Text, "select max(ID) from ZL_UserProduct"));
             List<SqlParameter> ps = Values(common);
-            ps.Add(new SqlParameter("ItemID", (object)id));
+            ps.Add(new SqlParameter("ItemID", id));
             Insert("ZL_CommonModel", ps);
-            ps = new List<SqlParameter> { new SqlParameter("ID", (object)id) };
+            ps = new List<SqlParameter> { new SqlParameter("ID", id) };
             foreach (DataRow dr in fields.Rows)
             {
                 ps.Add(new SqlParameter(dr["FieldName"].ToString(), dr["FieldValue"]));

@@ -19,7 +19,7 @@ namespace EvreTix.BLL
         /// </summary>
         public DataTable GetGroupBuyByShopID(int shopId)
         {
-            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuy where ShopID=@ShopID", new SqlParameter("ShopID", (object)shopId));
+            return SqlHelper.ExecuteTable(CommandType.Text, "select * from ZL_GroupBuy where ShopID=@ShopID", new SqlParameter("ShopID", shopId));
         }
     }
 }
