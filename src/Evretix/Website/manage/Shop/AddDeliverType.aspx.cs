@@ -34,12 +34,9 @@ public partial class manage_Shop_AddDeliverType : CustomerPageAction
         // The site-wide home region is the default choice. In edit mode with weight-based
         // shipping, it is replaced further down by the region stored on the record.
         DropDownList1.SelectedValue = EvreTix.Components.SiteConfig.DeliverConfig.City;
-        }
 
         // A new delivery method starts as type 3, the flat fee, so only the flat-fee row (aas) is
         // shown. Keep this visibility in step with the selected value.
-        if (!IsPostBack)
-        {
             aas.Visible = true;
             aa2.Visible = false;
             IsOpen.SelectedValue="3";
